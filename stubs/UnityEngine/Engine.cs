@@ -145,7 +145,8 @@ public static class Time
 // The host's side of the engine: it runs frames of one fixed step.
 public static class Engine
 {
-    public const float step = 1f / 64, gravity = -9.81f, skin = 0.01f;
+    internal const float step = 1f / 64, gravity = -9.81f, skin = 0.01f;
+    internal static bool building;
     internal static List<GameObject> all = new(), doomed = new();
     internal static List<(MonoBehaviour target, string method, float due)> timers = new();
     static HashSet<(Collider2D, Collider2D)> contacts = new();
@@ -211,10 +212,11 @@ public static class Engine
         foreach (var child in go.transform.children) Mark(child.gameObject);
     }
 
-    static void Remove(GameObject go)
+    // OnDisable goes down from the object that is removed, once.
+    static void Remove(GameObject go, bool notify = true)
     {
-        if (go.activeInHierarchy) Activate(go, false);
-        foreach (var child in go.transform.children.ToArray()) Remove(child.gameObject);
+        if (notify && go.activeInHierarchy) Activate(go, false);
+        foreach (var child in go.transform.children.ToArray()) Remove(child.gameObject, false);
         go.transform.parent = null;
         all.Remove(go);
     }
@@ -222,7 +224,6 @@ public static class Engine
     // Sends Awake (the first time) and OnEnable, or OnDisable, down the object's active children.
     internal static void Activate(GameObject go, bool on)
     {
-        if (building) return;
         foreach (var c in go.components.ToArray())
         {
             if (on) Wake(c);
@@ -238,8 +239,6 @@ public static class Engine
         if (!c.awoken) { c.awoken = true; Send(c, "Awake"); }
         if (c is not Behaviour { enabled: false }) Send(c, "OnEnable");
     }
-
-    internal static bool building;
 
     internal static GameObject Copy(GameObject source, Transform parent)
     {

@@ -1,4 +1,4 @@
-// The engine stand-in's value types, components, input, settings and scenes (see Engine.cs).
+// The engine stand-in's value types, components, input, settings and resources (see Engine.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
