@@ -18,18 +18,10 @@ for (string line; !Application.hasQuit && (line = Console.ReadLine()) != null;)
     switch (word.FirstOrDefault())
     {
         case "tap":
-            Input.Press(At(1), At(2));
-            Engine.Frame();
-            Input.Release();
+            Game.Tap(At(1), At(2));
             break;
         case "drag":
-            Input.Press(At(1), At(2));
-            for (int i = 1; i <= 64; i++)
-            {
-                Engine.Frame();
-                Input.Move(At(1) + (At(3) - At(1)) * i / 64, At(2) + (At(4) - At(2)) * i / 64);
-            }
-            Input.Release();
+            Game.Drag(At(1), At(2), At(3), At(4));
             break;
         case "press":
             GameObject.Find(word[1])?.GetComponent<Button>()?.Press();
@@ -97,6 +89,26 @@ public static class Game
             wallDestroy.ifRedBall = true;
         }));
         Scene(27, "MainMenu", Menu);
+    }
+
+    // The pointer down for a frame, then up; the release shows in the next frame.
+    public static void Tap(float x, float y)
+    {
+        Input.Press(x, y);
+        Engine.Frame();
+        Input.Release();
+    }
+
+    // The pointer down, over one second to the second point, then up.
+    public static void Drag(float x1, float y1, float x2, float y2)
+    {
+        Input.Press(x1, y1);
+        for (int i = 1; i <= 64; i++)
+        {
+            Engine.Frame();
+            Input.Move(x1 + (x2 - x1) * i / 64, y1 + (y2 - y1) * i / 64);
+        }
+        Input.Release();
     }
 
     static void Scene(int index, string name, Action build) =>

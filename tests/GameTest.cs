@@ -51,21 +51,13 @@ public abstract class GameTest
 
     protected static void Tap(float x, float y)
     {
-        Input.Press(x, y);
-        Engine.Frame();
-        Input.Release();
+        Game.Tap(x, y);
         Engine.Frame();
     }
 
     protected static void Drag(float x1, float y1, float x2, float y2)
     {
-        Input.Press(x1, y1);
-        for (int i = 1; i <= 64; i++)
-        {
-            Engine.Frame();
-            Input.Move(x1 + (x2 - x1) * i / 64, y1 + (y2 - y1) * i / 64);
-        }
-        Input.Release();
+        Game.Drag(x1, y1, x2, y2);
         Engine.Run(1.1f);
     }
 }
