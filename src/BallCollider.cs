@@ -68,6 +68,7 @@ public class BallCollider : MonoBehaviour
                     Vector3 vector3 = other.transform.position;
                     transform.position = vector3;
                     GameObject.Instantiate(prefab2, vector3, Quaternion.identity);
+                    Destroy(other.gameObject);
                     call += 1;
                 }
             }

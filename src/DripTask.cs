@@ -47,7 +47,7 @@ public class DripTask : MonoBehaviour
 				GetComponent<AudioSource> ().Play ();
 				}
             arrow.SetActive(true);
-			offset = new Vector2(transform.localPosition.x - Utility.getPositionVector2().x, transform.localPosition.y - Utility.getPositionVector2().y);
+			offset = new Vector2(transform.position.x - Utility.getPositionVector2().x, transform.position.y - Utility.getPositionVector2().y);
         }
 
 

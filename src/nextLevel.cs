@@ -16,9 +16,11 @@ public class NextLevel : MonoBehaviour
         {
             GameObject.Find("LoadingBar").gameObject.GetComponent<Animator>().enabled = false;  //Animator  will be false
         }
-        // Writes this run's stars every time this object starts, so it can replace a higher saved
-        // count.
-        PlayerPrefs.SetInt(value,StarsCalculator.stKey);
+        // Keeps the best count: this run's stars are written only when they beat the saved ones.
+        if (StarsCalculator.stKey > PlayerPrefs.GetInt(value))
+        {
+            PlayerPrefs.SetInt(value,StarsCalculator.stKey);
+        }
         
     }
 
@@ -43,7 +45,10 @@ public class NextLevel : MonoBehaviour
                 SceneManager.LoadScene(sceneName);
             }
         }
-        // The next scene must wait for GameStart again.
-        StartGame.started = false;
+        // The next scene must wait for GameStart again. When nothing loads, the game goes on.
+        if (!Dialogue.isDialogue || (transform.childCount > 0 && transform.GetChild(0).GetComponent<Text>().text.Contains("RESTART")))
+        {
+            StartGame.started = false;
+        }
     }
 }

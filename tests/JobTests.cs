@@ -111,6 +111,11 @@ public class JobTests : GameTest
         var stars = GameObject.Find("Completed").transform.GetChild(1);
         Assert.True(stars.GetChild(1).gameObject.activeSelf);
         Assert.False(stars.GetChild(2).gameObject.activeSelf);
+        Begin("Level1");
+        Engine.Run(19);
+        Tap(0, 1);
+        Engine.Run(1);
+        Assert.Equal(2, PlayerPrefs.GetInt("Level1"));
     }
 
     [Fact]
@@ -122,6 +127,13 @@ public class JobTests : GameTest
         Press("Next");
         Assert.Equal("Level2", Scene);
         Assert.False(StartGame.started);
+        Press("Start");
+        Engine.Run(1);
+        Tap(2, 1);
+        Obj("Completed").SetActive(true);
+        Press("Next");
+        Assert.Equal("Level2", Scene);
+        Assert.True(StartGame.started);
     }
 
     [Fact]
@@ -293,6 +305,10 @@ public class JobTests : GameTest
         Load("Treatment");
         Drag(-3, 0, -3, 3);
         Assert.Equal(0, Obj("Drip").transform.position.y, 3);
+        var holder = new GameObject("Holder");
+        holder.transform.position = new Vector3(2, 0, 0);
+        Obj("Drip").transform.parent = holder.transform;
+        Obj("Drip").transform.position = new Vector3(-3, 0, 0);
         Drag(-3, 0, 3, 0);
         Assert.True(Obj("DripView").activeSelf);
         Assert.True(Obj("Plaster").GetComponent<Collider2D>().enabled);
