@@ -11,15 +11,15 @@ public class Dialog : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// AppController._isDialogue stays true while this dialog is active, and disabling it sets the
+	/// AppController.isDialogue stays true while this dialog is active, and disabling it sets the
 	/// flag back to false.
 	/// </summary>
 	void OnEnable()
 	{
-		AppController._isDialogue = true;
+		AppController.isDialogue = true;
 	}
 	void OnDisable()
 	{
-		AppController._isDialogue = false;
+		AppController.isDialogue = false;
 	}
 }

@@ -38,7 +38,7 @@ public class DripTask : MonoBehaviour
 			}
 		}
 
-        if (Utility.isClicked_2D(GetComponent<Collider2D>()) && !AppController._isDialogue)
+        if (Utility.isClicked_2D(GetComponent<Collider2D>()) && !AppController.isDialogue)
         {
 			detected = true;
 
